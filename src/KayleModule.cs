@@ -1,0 +1,85 @@
+using EnsoulSharp;
+using EnsoulSharp.SDK;
+using EnsoulSharp.SDK.MenuUI;
+
+internal sealed class KayleModule : IStreamChannel
+{
+	private readonly Menu _menu;
+
+	private readonly Spell _q;
+
+	private readonly Spell _w;
+
+	private readonly Spell _e;
+
+	private readonly string _nameChampion;
+
+	private readonly string _nameQ;
+
+	private readonly string _nameW;
+
+	private readonly string _nameE;
+
+	public KayleModule(AIHeroClient heroClient, Menu mainMenu)
+	{
+		_nameChampion = "Kayle";
+		_q = new Spell(SpellSlot.Q, 900f)
+		{
+			AddHitBox = true
+		};
+		_q.SetSkillshot(0.25f, 95f, 1600f, collision: false, SpellType.Line);
+		_w = new Spell(SpellSlot.W, 900f);
+		_e = new Spell(SpellSlot.E, 525f);
+		_nameQ = heroClient.Spellbook.GetSpell(SpellSlot.Q).Name;
+		_nameW = heroClient.Spellbook.GetSpell(SpellSlot.W).Name;
+		_nameE = heroClient.Spellbook.GetSpell(SpellSlot.E).Name;
+		_menu = ChampionMenuExtensions.SetChampionLogo(mainMenu.Add(new Menu(_nameChampion, DamageHelpers.GetChampionDisplayName(_nameChampion))), _nameChampion);
+		_menu.Add(new MenuBool("ComboQ", "连招 Q"));
+		_menu.Add(new MenuBool("ComboE", "连招 E"));
+	}
+
+	public string GetName() => _nameChampion;
+
+	public bool IsOpen() => SharedState.PrimaryLabel == _nameQ || SharedState.SecondaryLabel == _nameW || SharedState.TertiaryLabel == _nameE;
+
+	public void Open()
+	{
+		_q.MinHitChance = SharedState.DefaultHitChance;
+		_w.MinHitChance = SharedState.ComboHitChance;
+		_e.MinHitChance = SharedState.HarassHitChance;
+	}
+
+	public void Send()
+	{
+		if (!_menu["ComboQ"].GetValue<MenuBool>().Enabled)
+		{
+			return;
+		}
+		AIHeroClient target = TargetSelector.GetTarget(_q.Range, DamageType.Magical);
+		if (!(target == null) && target.IsValidTarget(_q.Range))
+		{
+			PredictionOutput prediction = _q.GetPrediction(target);
+			if (prediction.Hitchance >= _q.MinHitChance)
+			{
+				_q.Cast(prediction.CastPosition);
+			}
+		}
+	}
+
+	public void OnHarass()
+	{
+	}
+
+	public void Disconnect()
+	{
+		if (!_menu["ComboE"].GetValue<MenuBool>().Enabled)
+		{
+			return;
+		}
+		AIHeroClient target = TargetSelector.GetTarget(_e.Range, DamageType.Magical);
+		if (target != null && target.IsValidTarget(_e.Range))
+		{
+			_e.Cast();
+		}
+	}
+}
