@@ -7,7 +7,7 @@ using SharpDX;
 
 namespace EnsoulSharp.SDK.MenuUI
 {
-    public enum Keys { G, T }
+    public enum Keys { G, J, T }
 
     public enum KeyBindType { Press, Toggle }
 
