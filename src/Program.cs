@@ -18,6 +18,10 @@ public static class Program
             case "Nami":
                 MoonNamiMenu.CreateMenu();
                 break;
+            case "Seraphine":
+                DamageHelpers.Initialize();
+                new ChampionScript2();
+                break;
         }
     }
 }
