@@ -22,6 +22,9 @@ public static class Program
                 DamageHelpers.Initialize();
                 new ChampionScript2();
                 break;
+            case "MonkeyKing":
+                WukongMenuBuilder.BuildMenu();
+                break;
         }
     }
 }
