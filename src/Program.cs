@@ -18,6 +18,9 @@ public static class Program
             case "Nami":
                 MoonNamiMenu.CreateMenu();
                 break;
+            case "Viego":
+                new ViegoStreamHub();
+                break;
         }
     }
 }
