@@ -25,6 +25,9 @@ public static class Program
             case "MonkeyKing":
                 WukongMenuBuilder.BuildMenu();
                 break;
+            case "Aphelios":
+                new ApheliosAutoQLogic();
+                break;
             case "Viego":
                 new ViegoStreamHub();
                 break;

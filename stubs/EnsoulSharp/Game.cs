@@ -37,6 +37,9 @@ namespace EnsoulSharp
     {
         public static event Action<EventArgs> OnDraw;
 
+        /// <summary>The screen looks straight down on the map: a map position is its screen position.</summary>
+        public static Vector2 WorldToScreen(Vector3 position) => new Vector2(position.X, position.Y);
+
         internal static void Raise() => OnDraw?.Invoke(EventArgs.Empty);
 
         internal static void Reset() => OnDraw = null;
