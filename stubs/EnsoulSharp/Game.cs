@@ -6,7 +6,7 @@ using SharpDX;
 
 namespace EnsoulSharp
 {
-    public enum GameMapId { SummonersRift, HowlingAbyss }
+    public enum GameMapId { SummonersRift }
 
     [Flags]
     public enum CollisionFlags { None = 0, Wall = 2 }

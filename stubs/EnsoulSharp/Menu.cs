@@ -150,16 +150,8 @@ namespace EnsoulSharp.SDK.MenuUI
 
     public class MenuKeyBind : AMenuComponent
     {
-        public MenuKeyBind(string name, string displayName, Keys key, KeyBindType type, bool defaultValue = false) : base(name, displayName)
-        {
-            Key = key;
-            Type = type;
-            Active = defaultValue;
-        }
-
-        public Keys Key { get; }
-
-        public KeyBindType Type { get; }
+        /// <summary>The scenario holds or toggles the key by setting Active.</summary>
+        public MenuKeyBind(string name, string displayName, Keys key, KeyBindType type, bool defaultValue = false) : base(name, displayName) => Active = defaultValue;
 
         public bool Active { get; set; }
 

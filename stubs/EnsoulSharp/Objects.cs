@@ -8,7 +8,7 @@ namespace EnsoulSharp
 {
     public enum GameObjectTeam { Unknown, Order, Chaos, Neutral }
 
-    public enum GameObjectOrder { MoveTo, AttackUnit }
+    public enum GameObjectOrder { MoveTo }
 
     public enum SpellSlot { Unknown = -1, Q, W, E, R }
 

@@ -8,7 +8,7 @@ namespace SharpDX.Direct3D9
 {
     public enum FontPrecision { Default }
 
-    public enum FontQuality { Default, ClearType }
+    public enum FontQuality { ClearType }
 }
 
 namespace EnsoulSharp.SDK.Rendering
@@ -29,14 +29,14 @@ namespace EnsoulSharp.SDK.Rendering.Caches
 {
     public class FontCache
     {
-        public FontCache(DrawFontDescription description) => Description = description;
-
-        public DrawFontDescription Description { get; }
+        public FontCache(DrawFontDescription description)
+        {
+        }
 
         public void Draw(string text, Vector2 position, System.Drawing.Color color) =>
             Host.Print($"text {position.X:0} {position.Y:0} {text}");
 
-        public enum DrawFontWeight { Light, Normal, Bold }
+        public enum DrawFontWeight { Light }
 
         public struct DrawFontDescription
         {

@@ -11,7 +11,7 @@ namespace EnsoulSharp.SDK
 
     public enum HitChance { Collision = -2, OutOfRange = -1, Impossible = 0, Low = 1, Medium = 2, High = 3, VeryHigh = 4 }
 
-    public enum CollisionObjects { Minions, Heroes, Walls }
+    public enum CollisionObjects { Minions, Walls }
 
     public enum DamageType { Physical, Magical, True }
 
@@ -20,8 +20,6 @@ namespace EnsoulSharp.SDK
         public HitChance Hitchance { get; set; }
 
         public Vector3 CastPosition { get; set; }
-
-        public Vector3 UnitPosition { get; set; }
 
         public int AoeTargetsHitCount { get; set; }
     }
@@ -110,7 +108,7 @@ namespace EnsoulSharp.SDK
         {
             var range = overrideRange > 0 ? overrideRange : Range;
             var position = PositionAfter(unit, unit.ServerPosition);
-            var output = new PredictionOutput { CastPosition = position, UnitPosition = position };
+            var output = new PredictionOutput { CastPosition = position };
             var blockers = collisionable ?? (Collision ? new[] { CollisionObjects.Minions } : new CollisionObjects[0]);
             if (From.Distance(position) > range + (AddHitBox ? unit.BoundingRadius : 0f))
             {
