@@ -95,7 +95,7 @@ internal static class Scenario
                         break;
                     case "cast":
                         Load();
-                        Host.Cast(Unit(args[1]), args[2], args.Length > 4 && args[3] == "on" ? Unit(args[4]) : null, Vector3.Zero);
+                        Host.Cast(Unit(args[1]), args[2], args.Length > 4 && args[3] == "on" ? Unit(args[4]) : null);
                         break;
                     case "dash":
                         Load();

@@ -32,14 +32,14 @@ public class WukongTests
         Host.Output = output;
         var alistar = Host.Find("Alistar");
 
-        Host.Cast(alistar, "Headbutt", Host.Find("player"), Vector3.Zero);
-        Host.Cast(alistar, "alistareattack", Host.Find("player"), Vector3.Zero);
+        Host.Cast(alistar, "Headbutt", Host.Find("player"));
+        Host.Cast(alistar, "alistareattack", Host.Find("player"));
         Assert.Equal("cast E at 300 400\ncast E at 300 400\n", output.ToString().Replace("\r", ""));
 
         output.GetStringBuilder().Clear();
-        Host.Cast(alistar, "Headbutt", Host.Find("Garen"), Vector3.Zero);
+        Host.Cast(alistar, "Headbutt", Host.Find("Garen"));
         menu["SpellBlocker"]["AlistarW"].GetValue<MenuBool>().Enabled = false;
-        Host.Cast(alistar, "Headbutt", Host.Find("player"), Vector3.Zero);
+        Host.Cast(alistar, "Headbutt", Host.Find("player"));
         Assert.Equal("", output.ToString());
     }
 }

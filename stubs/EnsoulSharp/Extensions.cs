@@ -12,8 +12,6 @@ namespace EnsoulSharp.SDK
 
         public static float Distance(this Vector2 from, Vector3 to) => Vector2.Distance(from, to.ToVector2());
 
-        public static float Distance(this Vector2 from, GameObject to) => Vector2.Distance(from, to.Position.ToVector2());
-
         public static Vector2 Extend(this Vector2 from, Vector2 to, float distance) => from + distance * Vector2.Normalize(to - from);
 
         public static bool IsValid(this Vector2 v) => !v.IsZero;
@@ -66,8 +64,6 @@ namespace EnsoulSharp.SDK
     public static class GameObjectExtensions
     {
         public static float Distance(this GameObject from, GameObject to) => from.Position.Distance(to.Position);
-
-        public static float Distance(this GameObject from, Vector3 to) => from.Position.Distance(to);
 
         public static float DistanceToPlayer(this GameObject unit) => unit.Distance(ObjectManager.Player);
 

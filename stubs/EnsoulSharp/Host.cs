@@ -80,18 +80,17 @@ namespace EnsoulSharp
         }
 
         /// <summary>The unit casts the spell it has by that name (or an attack, for a name it has no spell by).</summary>
-        public static void Cast(AIBaseClient sender, string spellName, AIBaseClient target, Vector3 end)
+        public static void Cast(AIBaseClient sender, string spellName, AIBaseClient target)
         {
             var slot = new[] { SpellSlot.Q, SpellSlot.W, SpellSlot.E, SpellSlot.R }.Where(s => sender.Spellbook.GetSpell(s).Name == spellName).DefaultIfEmpty(SpellSlot.Unknown).First();
             AIBaseClient.Raise(sender, new AIBaseClientProcessSpellCastEventArgs
             {
-                SData = new SpellData { Name = spellName }, Slot = slot, Target = target, Start = sender.Position,
-                End = target?.Position ?? (end.IsValid() ? end : sender.Position)
+                SData = new SpellData { Name = spellName }, Slot = slot, Target = target
             });
         }
 
         public static void Dash(AIHeroClient sender, Vector3 end, AIBaseClient target) =>
-            GapcloserEvents.Raise(sender, new GapcloserEvents.GapcloserArgs2 { Target = target, StartPosition = sender.Position, EndPosition = end });
+            GapcloserEvents.Raise(sender, new GapcloserEvents.GapcloserArgs2 { Target = target, EndPosition = end });
 
         /// <summary>The player attacks the target: the before-attack, then the after-attack event.</summary>
         public static void Attack(AIBaseClient target) => Orbwalker.Attack(target);

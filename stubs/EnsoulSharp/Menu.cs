@@ -137,9 +137,7 @@ namespace EnsoulSharp.SDK.MenuUI
 
         public int Index { get; set; }
 
-        public string SelectedValue => Items[Index];
-
-        internal override string ValueText => SelectedValue;
+        internal override string ValueText => Items[Index];
 
         internal override void SetValue(string value)
         {

@@ -169,10 +169,6 @@ namespace EnsoulSharp
         public SpellSlot Slot { get; set; }
 
         public AIBaseClient Target { get; set; }
-
-        public Vector3 Start { get; set; }
-
-        public Vector3 End { get; set; }
     }
 
     public class AIBaseClientBuffAddEventArgs : EventArgs

@@ -71,8 +71,6 @@ namespace EnsoulSharp.SDK
         {
             public AIBaseClient Target { get; set; }
 
-            public Vector3 StartPosition { get; set; }
-
             public Vector3 EndPosition { get; set; }
         }
     }

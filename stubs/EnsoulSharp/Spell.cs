@@ -84,15 +84,15 @@ namespace EnsoulSharp.SDK
 
         public double GetDamage(AIBaseClient target) => ObjectManager.Player.GetSpellDamage(target, Slot);
 
-        public bool Cast() => Send("", null, Vector3.Zero);
+        public bool Cast() => Send("", null);
 
-        public bool Cast(Vector3 position) => Send($" at {position.X:0} {position.Y:0}", null, position);
+        public bool Cast(Vector3 position) => Send($" at {position.X:0} {position.Y:0}", null);
 
         public bool Cast(Vector2 position) => Cast(position.ToVector3());
 
-        public bool Cast(AIBaseClient unit) => Send(" on " + unit.Name, unit, unit.Position);
+        public bool Cast(AIBaseClient unit) => Send(" on " + unit.Name, unit);
 
-        private bool Send(string text, AIBaseClient target, Vector3 end)
+        private bool Send(string text, AIBaseClient target)
         {
             if (!IsReady())
             {
@@ -100,7 +100,7 @@ namespace EnsoulSharp.SDK
             }
 
             Host.Print($"cast {Slot}{text}");
-            Host.Cast(ObjectManager.Player, ObjectManager.Player.Spellbook.GetSpell(Slot).Name, target, end);
+            Host.Cast(ObjectManager.Player, ObjectManager.Player.Spellbook.GetSpell(Slot).Name, target);
             return true;
         }
 
