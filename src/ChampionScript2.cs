@@ -232,10 +232,10 @@ internal sealed partial class ChampionScript2
                         var rectangle = new CollisionRectangle(GameObjects.Player.ServerPosition, end, 125f);
 
                         // Only heroes outside that line, and within 1200 of the main target, lead
-                        // to the extended-range prediction against t.
+                        // to the extended-range prediction against the main target.
                         if (rectangle.IsOutside(hero.Position.ToVector2()) && hero.Distance(mainTarget) <= 1200f)
                         {
-                            var bounceOut = SpellExtensions.PredictWithOptions(R, t, true, 2300f, new[] { CollisionObjects.Walls });
+                            var bounceOut = SpellExtensions.PredictWithOptions(R, mainTarget, true, 2300f, new[] { CollisionObjects.Walls });
 
                             // ComboR.Value sets the minimum number of heroes the prediction must
                             // report hit before the ultimate is cast.

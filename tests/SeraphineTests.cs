@@ -22,6 +22,7 @@ public class SeraphineTests
         var actions = Seraphine("player Seraphine 0 0", "enemy Ahri 600 0", "mode Combo", "menu Seraphine/Combo/R 1", "tick", "menu Seraphine/Combo/R 3", "tick");
 
         Assert.Equal(new[] { "cast R at 600 0", "cast E at 600 0", "cast Q at 600 0", "cast E at 600 0", "cast Q at 600 0" }, actions);
+        Assert.Equal(new[] { "cast R at 1500 0" }, Seraphine("player Seraphine 0 0", "ally Jinx 1000 300 to=1000,-2000", "enemy Ahri 1500 0", "mode Combo", "menu Seraphine/Combo/R 1", "tick"));
     }
 
     [Fact]
