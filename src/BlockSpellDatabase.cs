@@ -11,8 +11,8 @@ static class BlockSpellDatabase
         {
             new EvadeSpellData
             {
-                SpellName = "Alistar",
-                ChampionName = "AlistarW",
+                SpellName = "AlistarW",
+                ChampionName = "Alistar",
                 MissileName = "W",
                 Slot = SpellSlot.W,
                 BlockType = BlockSpellType.NormalTarget,
@@ -20,8 +20,8 @@ static class BlockSpellDatabase
             },
             new EvadeSpellData
             {
-                SpellName = "Alistar",
-                ChampionName = "AlistarE",
+                SpellName = "AlistarE",
+                ChampionName = "Alistar",
                 MissileName = "E",
                 Slot = SpellSlot.E,
                 BlockType = BlockSpellType.SpecialDoCastBuffTarget,

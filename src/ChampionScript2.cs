@@ -263,7 +263,7 @@ internal sealed partial class ChampionScript2
 
         if (SeraphineMenu.SeraphineComboMenu.ComboE.Enabled && E.IsReady())
         {
-            var t = TargetSelector.GetTarget(E.Range, DamageType.Physical);
+            var t = TargetSelector.GetTarget(E.Range, DamageType.Magical);
 
             if (t != null && t.IsValidTarget(E.Range))
             {
@@ -491,11 +491,11 @@ internal sealed partial class ChampionScript2
             return;
         }
 
-        // A targeted dash triggers E only when it targets the player and the player is within 250
+        // A targeted dash triggers E only when it targets the player and the dasher is within 250
         // units. An untargeted dash needs its end point within 250 units.
         if (args.Target != null && args.Target.IsValid)
         {
-            if (!args.Target.IsMe || args.Target.DistanceToPlayer() > 250f)
+            if (!args.Target.IsMe || sender.DistanceToPlayer() > 250f)
             {
                 return;
             }

@@ -86,7 +86,7 @@ internal static class GeometryExtensions
     public static Vector3 Perpendicular(this Vector3 point)
     {
         Vector2 point2D = Perpendicular(point.ToVector2());
-        return new Vector3(point2D.X, point2D.Y, point.Y);
+        return new Vector3(point2D.X, point2D.Y, point.Z);
     }
 
     /// <summary>
@@ -251,8 +251,8 @@ internal static class GeometryExtensions
         if (Game.MapId == GameMapId.SummonersRift)
         {
             spawn = GameObjects.Player.Team != GameObjectTeam.Chaos
-                ? new Vector3(14314f, 172f, 14394f)
-                : new Vector3(412f, 183f, 422f);
+                ? new Vector3(14314f, 14394f, 172f)
+                : new Vector3(412f, 422f, 183f);
         }
 
         return !spawn.IsZero && Vector3Extensions.Distance(point, spawn) <= 1000;
@@ -312,7 +312,7 @@ internal static class GeometryExtensions
 
         if (angle > 180)
         {
-            angle = 360 - angle;
+            angle = angle - 360;
         }
 
         if (angle < -180)
@@ -339,7 +339,7 @@ internal static class GeometryExtensions
         var extendedPos = FirstWallOnPath(GameObjects.Player.Position, position);
         if (extendedPos.Equals(Vector3.Zero))
         {
-            return false;
+            return true;
         }
 
         if (Vector3Extensions.IsWall(position))

@@ -28,7 +28,7 @@ namespace MasterChampion.MyEvadeBlock
     }
 
     /// <summary>
-    /// A spell to block: SpellName is the caster's champion, ParticleName the spell, ChampionName the menu key.
+    /// A spell to block: ChampionName is the caster's champion, ParticleName the spell, SpellName the menu key.
     /// </summary>
     public class EvadeSpellData
     {

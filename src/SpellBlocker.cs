@@ -21,8 +21,8 @@ internal static class SpellBlocker
     {
         var submenu = menu.Add(new Menu("SpellBlocker", "Spell blocker"));
         entries = BlockSpellDatabase.BuildBlockSpells()
-            .Where(s => GameObjects.EnemyHeroes.Any(h => h.CharacterName == s.SpellName))
-            .Select(s => (s, submenu.Add(new MenuBool(s.ChampionName, "Block " + s.SpellName + " " + s.MissileName, enabled))))
+            .Where(s => GameObjects.EnemyHeroes.Any(h => h.CharacterName == s.ChampionName))
+            .Select(s => (s, submenu.Add(new MenuBool(s.SpellName, "Block " + s.ChampionName + " " + s.MissileName, enabled))))
             .ToList();
         evadeSpell = EvadeSpellDatabase4.BuildEvadeSpells().FirstOrDefault(s => s.spellDisplayName == GameObjects.Player.CharacterName);
         AIBaseClient.OnProcessSpellCast += OnProcessSpellCast;
@@ -30,7 +30,7 @@ internal static class SpellBlocker
 
     private static void OnProcessSpellCast(AIBaseClient sender, AIBaseClientProcessSpellCastEventArgs args)
     {
-        var blocked = entries.Any(e => e.Toggle.Enabled && sender.CharacterName == e.Data.SpellName
+        var blocked = entries.Any(e => e.Toggle.Enabled && sender.CharacterName == e.Data.ChampionName
             && args.SData.Name == (e.Data.BlockType == BlockSpellType.NormalTarget ? e.Data.ParticleName : e.Data.Keywords));
         if (!blocked || evadeSpell == null || args.Target?.IsMe != true)
         {

@@ -246,12 +246,12 @@ internal static class SpellHelpers
 
         var buff = target.Buffs.FirstOrDefault(
             b =>
-            b.Type == BuffType.Knockup || b.Name == "Knockup" || target.HasBuffOfType(BuffType.Knockback) || target.HasBuff("Knockback"));
+            b.Type == BuffType.Knockup || b.Name == "Knockup" || b.Type == BuffType.Knockback || b.Name == "Knockback");
         if (buff == null)
         {
             return false;
         }
 
-        return buff.EndTime - Game.Time + Game.Ping / 200f > 0.35;
+        return buff.EndTime - Game.Time + Game.Ping / 1000f > 0.35;
     }
 }

@@ -69,6 +69,10 @@ public class HelperTests
         Assert.Equal("Minion1", SpellHelpers.FindUnitNearTarget(ahri, 200f).Name);
         Assert.True(SpellHelpers.IsKnockedUp((AIHeroClient)Host.Find("Annie"), false));
         Assert.False(SpellHelpers.IsKnockedUp(ahri, false));
+        Host.AddBuff(ahri, "Slow", false);
+        Host.AddBuff(ahri, "Knockback", false);
+        ahri.Buffs.Last().EndTime = Game.Time + 0.1f;
+        Assert.False(SpellHelpers.IsKnockedUp(ahri, false));
         OrbwalkerModeState.LocalPlayer.AttackSpeedMod = 2f;
         Assert.Equal(0.227f, SpellHelpers.GetWindupFactor(false));
     }
@@ -85,6 +89,7 @@ public class HelperTests
         Build();
         Host.Add(new AITurretClient { Team = GameObjectTeam.Chaos, Position = new Vector3(1000, 0, 0) });
         Assert.True(new Vector3(100, 0, 0).IsUnderEnemyTurret(0f));
+        Assert.True(new Vector3(14000, 14000, 0).IsNearSpawn());
 
         var circle = Vector3.Zero.CirclePoints(100f, 4).Select(p => (Math.Round(p.X), Math.Round(p.Y)));
         Assert.Equal(new[] { (0d, 100d), (-100d, 0d), (0d, -100d), (100d, 0d) }, circle);
@@ -98,6 +103,7 @@ public class HelperTests
         Assert.Equal(new Vector3(550, 0, 0), new Vector3(100, 0, 0).FirstWallOnPath(new Vector3(1100, 0, 0)));
         Assert.Equal(new Vector2(650, 0), new Vector2(100, 0).LastPassablePoint(new Vector2(1100, 0), 25f));
         Assert.True(new Vector3(800, 0, 0).IsPathSafe());
+        Assert.True(new Vector3(400, 0, 0).IsPathSafe());
         Assert.Equal(new Vector2(650, 0), new Vector2(1100, 0).FindWalkablePoint(600f));
     }
 }
