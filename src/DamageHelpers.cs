@@ -17,7 +17,7 @@ internal static class DamageHelpers
 
     private static readonly string[] ProtectionBuffs = { "KindredRNoDeathBuff", "UndyingRage", "ChronoShift", "KayleR", "TaricR", "zhonyasringshield" };
 
-    private static readonly string[] HasteBuffs = { "SeraphinePassiveEchoStage2" };
+    private static readonly string[] EchoBuffs = { "SeraphinePassiveEchoStage2" };
 
     private static readonly List<(AIHeroClient Target, double Damage, float LandTime)> incoming = new List<(AIHeroClient, double, float)>();
 
@@ -55,9 +55,9 @@ internal static class DamageHelpers
         return ProtectionBuffs.Any(hero.HasBuff);
     }
 
-    public static bool HasHasteOrAwesomeBuff2(AIHeroClient hero)
+    public static bool HasEchoBuff(AIHeroClient hero)
     {
-        return HasteBuffs.Any(hero.HasBuff);
+        return EchoBuffs.Any(hero.HasBuff);
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ public static class Program
                 break;
             case "Seraphine":
                 DamageHelpers.Initialize();
-                new ChampionScript2();
+                new SeraphineScript();
                 break;
             case "MonkeyKing":
                 WukongMenuBuilder.BuildMenu();

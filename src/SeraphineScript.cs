@@ -7,7 +7,7 @@ using SharpDX;
 using EnsoulSharp;
 using EnsoulSharp.SDK;
 
-internal sealed partial class ChampionScript2
+internal sealed partial class SeraphineScript
 {
     #region Static Fields
 
@@ -23,7 +23,7 @@ internal sealed partial class ChampionScript2
 
     #region Constructors and Destructors
 
-    public ChampionScript2()
+    public SeraphineScript()
     {
         Q = new Spell(SpellSlot.Q, 1200f)
                 {
@@ -50,11 +50,11 @@ internal sealed partial class ChampionScript2
 
         Game.OnUpdate += OnUpdate;
 
-        EventHub.SubscribeUpdate(new EventHub.UpdateCallback(OnGameUpdate));
+        EventHub.SubscribeUpdate(OnGameUpdate);
 
-        GapcloserEvents.Subscribe(new GapcloserEvents.GapcloserHandler(OnGapcloser));
+        GapcloserEvents.Subscribe(OnGapcloser);
 
-        EventHub.SubscribeDraw(new EventHub.DrawCallback(OnDraw));
+        EventHub.SubscribeDraw(OnDraw);
     }
 
     #endregion
@@ -95,14 +95,13 @@ internal sealed partial class ChampionScript2
                          a => a.IsValidTarget(W.Range, false)
                               && SeraphineMenu.SeraphineShieldMenu.GetPriority(a) > 0
                               && SeraphineMenu.SeraphineShieldMenu.GetHealthPercent(a) > 0
-                              && a.HealthPercent <= SeraphineMenu.SeraphineShieldMenu.GetHealthPercent(a)
-                              && SeraphineMenu.SeraphineShieldMenu.GetPriority(a) > 0)
+                              && a.HealthPercent <= SeraphineMenu.SeraphineShieldMenu.GetHealthPercent(a))
                      .OrderByDescending(SeraphineMenu.SeraphineShieldMenu.GetPriority))
         {
             // Casts only when damage is predicted within the next 1.2 s. Recalling, fountain and
             // buff-protected allies are skipped.
             if (!ally.IsRecalling() && !DamageHelpers.IsProtectedByBuff(ally) && !ally.InFountain()
-                && !(DamageHelpers.GetPredictedIncomingDamage(ally, 1.2f) <= 0d))
+                && DamageHelpers.GetPredictedIncomingDamage(ally, 1.2f) > 0d)
             {
                 W.Cast();
             }
@@ -340,7 +339,7 @@ internal sealed partial class ChampionScript2
 
             // One minion is enough while the buff is active; otherwise at least three must be hit.
             if (loc.MinionsHit
-                >= (DamageHelpers.HasHasteOrAwesomeBuff2(Player) ? 1 : 3))
+                >= (DamageHelpers.HasEchoBuff(Player) ? 1 : 3))
             {
                 Q.Cast(loc.Position);
             }
@@ -351,7 +350,7 @@ internal sealed partial class ChampionScript2
             var loc = E.GetLineFarmLocation(MinionQueries.GetEnemyMinionsByHealth(E.Range));
 
             if (loc.MinionsHit
-                >= (DamageHelpers.HasHasteOrAwesomeBuff2(Player) ? 1 : 3))
+                >= (DamageHelpers.HasEchoBuff(Player) ? 1 : 3))
             {
                 E.Cast(loc.Position);
             }

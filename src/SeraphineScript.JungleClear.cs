@@ -3,7 +3,7 @@ using System.Linq;
 using EnsoulSharp;
 using EnsoulSharp.SDK;
 
-internal sealed partial class ChampionScript2
+internal sealed partial class SeraphineScript
 {
     #region Methods
 
