@@ -2,7 +2,7 @@ using EnsoulSharp;
 using EnsoulSharp.SDK;
 using EnsoulSharp.SDK.MenuUI;
 
-internal sealed class KayleModule : IStreamChannel
+internal sealed class KayleModule : IChampionModule
 {
 	private readonly Menu _menu;
 
@@ -40,23 +40,23 @@ internal sealed class KayleModule : IStreamChannel
 
 	public string GetName() => _nameChampion;
 
-	public bool IsOpen() => SharedState.PrimaryLabel == _nameQ || SharedState.SecondaryLabel == _nameW || SharedState.TertiaryLabel == _nameE;
+	public bool IsActive() => SharedState.QName == _nameQ || SharedState.WName == _nameW || SharedState.EName == _nameE;
 
-	public void Open()
+	public void ApplyHitChances()
 	{
-		_q.MinHitChance = SharedState.DefaultHitChance;
-		_w.MinHitChance = SharedState.ComboHitChance;
-		_e.MinHitChance = SharedState.HarassHitChance;
+		_q.MinHitChance = SharedState.QHitChance;
+		_w.MinHitChance = SharedState.WHitChance;
+		_e.MinHitChance = SharedState.EHitChance;
 	}
 
-	public void Send()
+	public void ComboQ()
 	{
 		if (!_menu["ComboQ"].GetValue<MenuBool>().Enabled)
 		{
 			return;
 		}
 		AIHeroClient target = TargetSelector.GetTarget(_q.Range, DamageType.Magical);
-		if (!(target == null) && target.IsValidTarget(_q.Range))
+		if (target != null && target.IsValidTarget(_q.Range))
 		{
 			PredictionOutput prediction = _q.GetPrediction(target);
 			if (prediction.Hitchance >= _q.MinHitChance)
@@ -66,11 +66,11 @@ internal sealed class KayleModule : IStreamChannel
 		}
 	}
 
-	public void OnHarass()
+	public void ComboW()
 	{
 	}
 
-	public void Disconnect()
+	public void ComboE()
 	{
 		if (!_menu["ComboE"].GetValue<MenuBool>().Enabled)
 		{

@@ -29,7 +29,7 @@ public static class Program
                 new ApheliosAutoQLogic();
                 break;
             case "Viego":
-                new ViegoStreamHub();
+                new ViegoScript();
                 break;
         }
     }

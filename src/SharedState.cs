@@ -5,15 +5,15 @@ using EnsoulSharp.SDK;
 /// </summary>
 internal static class SharedState
 {
-    public static string PrimaryLabel;
+    public static string QName;
 
-    public static string SecondaryLabel;
+    public static string WName;
 
-    public static string TertiaryLabel;
+    public static string EName;
 
-    public static HitChance DefaultHitChance = HitChance.High;
+    public static HitChance QHitChance = HitChance.High;
 
-    public static HitChance ComboHitChance = HitChance.High;
+    public static HitChance WHitChance = HitChance.High;
 
-    public static HitChance HarassHitChance = HitChance.High;
+    public static HitChance EHitChance = HitChance.High;
 }

@@ -2,7 +2,7 @@ using EnsoulSharp;
 using EnsoulSharp.SDK;
 using EnsoulSharp.SDK.MenuUI;
 
-internal sealed class ShyvanaModule : IStreamChannel
+internal sealed class ShyvanaModule : IChampionModule
 {
 	private readonly Menu _menu;
 
@@ -41,24 +41,24 @@ internal sealed class ShyvanaModule : IStreamChannel
 
 	public string GetName() => _nameChampion;
 
-	public bool IsOpen() => SharedState.PrimaryLabel == _nameQ || SharedState.SecondaryLabel == _nameW || SharedState.TertiaryLabel == _nameE;
+	public bool IsActive() => SharedState.QName == _nameQ || SharedState.WName == _nameW || SharedState.EName == _nameE;
 
-	public void Open()
+	public void ApplyHitChances()
 	{
-		_q.MinHitChance = SharedState.DefaultHitChance;
-		_w.MinHitChance = SharedState.ComboHitChance;
-		_e.MinHitChance = SharedState.HarassHitChance;
+		_q.MinHitChance = SharedState.QHitChance;
+		_w.MinHitChance = SharedState.WHitChance;
+		_e.MinHitChance = SharedState.EHitChance;
 	}
 
-	public void Send()
+	public void ComboQ()
 	{
-		if (_menu["ComboQ"].GetValue<MenuBool>().Enabled && Orbwalker.CanAttack() && Orbwalker.GetTarget() is AIHeroClient aIHeroClient && aIHeroClient.IsValidTarget())
+		if (_menu["ComboQ"].GetValue<MenuBool>().Enabled && Orbwalker.CanAttack() && Orbwalker.GetTarget() is AIHeroClient hero && hero.IsValidTarget())
 		{
 			_q.Cast();
 		}
 	}
 
-	public void OnHarass()
+	public void ComboW()
 	{
 		if (!_menu["ComboW"].GetValue<MenuBool>().Enabled)
 		{
@@ -71,7 +71,7 @@ internal sealed class ShyvanaModule : IStreamChannel
 		}
 	}
 
-	public void Disconnect()
+	public void ComboE()
 	{
 		if (!_menu["ComboE"].GetValue<MenuBool>().Enabled)
 		{

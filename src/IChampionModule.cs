@@ -1,17 +1,17 @@
 /// <summary>
 /// A module that casts another champion's spells while the player's spells carry that champion's names.
 /// </summary>
-internal interface IStreamChannel
+internal interface IChampionModule
 {
     string GetName();
 
-    bool IsOpen();
+    bool IsActive();
 
-    void Open();
+    void ApplyHitChances();
 
-    void Send();
+    void ComboQ();
 
-    void OnHarass();
+    void ComboW();
 
-    void Disconnect();
+    void ComboE();
 }

@@ -7,11 +7,11 @@ using EnsoulSharp.SDK.MenuUI;
 /// <summary>
 /// Viego: a module per enemy Kayle or Shyvana, run in combo while the player's spells carry that champion's names.
 /// </summary>
-internal sealed class ViegoStreamHub
+internal sealed class ViegoScript
 {
-    private readonly List<IStreamChannel> channels = new List<IStreamChannel>();
+    private readonly List<IChampionModule> modules = new List<IChampionModule>();
 
-    public ViegoStreamHub()
+    public ViegoScript()
     {
         var name = GameObjects.Player.CharacterName;
         var menu = ChampionMenuExtensions.SetPlayerChampionLogo(new Menu(name, DamageHelpers.GetChampionDisplayName(name), true));
@@ -20,10 +20,10 @@ internal sealed class ViegoStreamHub
             switch (hero.CharacterName)
             {
                 case "Kayle":
-                    channels.Add(new KayleModule(hero, menu));
+                    modules.Add(new KayleModule(hero, menu));
                     break;
                 case "Shyvana":
-                    channels.Add(new ShyvanaModule(hero, menu));
+                    modules.Add(new ShyvanaModule(hero, menu));
                     break;
             }
         }
@@ -34,22 +34,22 @@ internal sealed class ViegoStreamHub
     private void OnUpdate(EventArgs args)
     {
         var spellbook = GameObjects.Player.Spellbook;
-        SharedState.PrimaryLabel = spellbook.GetSpell(SpellSlot.Q).Name;
-        SharedState.SecondaryLabel = spellbook.GetSpell(SpellSlot.W).Name;
-        SharedState.TertiaryLabel = spellbook.GetSpell(SpellSlot.E).Name;
-        foreach (var channel in channels)
+        SharedState.QName = spellbook.GetSpell(SpellSlot.Q).Name;
+        SharedState.WName = spellbook.GetSpell(SpellSlot.W).Name;
+        SharedState.EName = spellbook.GetSpell(SpellSlot.E).Name;
+        foreach (var module in modules)
         {
-            if (!channel.IsOpen())
+            if (!module.IsActive())
             {
                 continue;
             }
 
-            channel.Open();
+            module.ApplyHitChances();
             if (Orbwalker.ActiveMode == OrbwalkerMode.Combo)
             {
-                channel.Send();
-                channel.OnHarass();
-                channel.Disconnect();
+                module.ComboQ();
+                module.ComboW();
+                module.ComboE();
             }
         }
     }
