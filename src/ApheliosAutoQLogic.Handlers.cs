@@ -32,8 +32,8 @@ internal sealed partial class ApheliosAutoQLogic
         crescendumMenu.Add(new MenuBool("AutoQDash", "Auto Q on a dashing enemy marked by Gravitum"));
         // Lane clear also wants the farm toggle on.
         SpellFarmManager.InitializeMenu(menu);
-        drawMenu2 = ChampionMenuExtensions.SetBitmapLogo(menu.Add(new Menu("Draw", "Draw settings")), ImageResources.DrawRangeBitmap());
-        drawMenu2.Add(new MenuBool("WeaponInfo", "Show the weapons"));
+        drawMenu = ChampionMenuExtensions.SetBitmapLogo(menu.Add(new Menu("Draw", "Draw settings")), ImageResources.DrawRangeBitmap());
+        drawMenu.Add(new MenuBool("WeaponInfo", "Show the weapons"));
     }
 
     /// <summary>
@@ -52,10 +52,10 @@ internal sealed partial class ApheliosAutoQLogic
             return;
         }
 
-        var target = TargetSelector.GetTarget(ApheliosHelper.FirstWeapon.Range, DamageType.Physical);
+        var target = TargetSelector.GetTarget(ApheliosHelper.Calibrum.Range, DamageType.Physical);
         if (target != null && calibrumMenu["ComboQ"].GetValue<MenuBool>().Enabled && CastTiming.IsCastReady())
         {
-            SpellExtensions.TryCastBasic(ApheliosHelper.FirstWeapon, target, ApheliosHelper.FirstWeapon.MinHitChance);
+            SpellExtensions.TryCastBasic(ApheliosHelper.Calibrum, target, ApheliosHelper.Calibrum.MinHitChance);
         }
     }
 
@@ -85,7 +85,7 @@ internal sealed partial class ApheliosAutoQLogic
     /// </summary>
     private static void OnDraw(EventArgs args)
     {
-        if (LocalPlayer.IsDead || !drawMenu2["WeaponInfo"].GetValue<MenuBool>().Enabled)
+        if (LocalPlayer.IsDead || !drawMenu["WeaponInfo"].GetValue<MenuBool>().Enabled)
         {
             return;
         }

@@ -9,17 +9,17 @@ internal static class ApheliosHelper
 {
     private const string OffHandBuff = "ApheliosOffHandBuff";
 
-    public static ApheliosSpell FirstWeapon;
+    public static ApheliosSpell Calibrum;
 
-    public static ApheliosSpell SecondWeapon;
+    public static ApheliosSpell Severum;
 
-    public static ApheliosSpell ThirdWeapon;
+    public static ApheliosSpell Infernum;
 
-    public static ApheliosSpell FourthWeapon;
+    public static ApheliosSpell Crescendum;
 
-    public static ApheliosSpell FifthWeapon;
+    public static ApheliosSpell Gravitum;
 
-    private static ApheliosSpell[] Weapons => new[] { FirstWeapon, SecondWeapon, ThirdWeapon, FourthWeapon, FifthWeapon };
+    private static ApheliosSpell[] Weapons => new[] { Calibrum, Severum, Infernum, Crescendum, Gravitum };
 
     /// <summary>
     /// The weapon whose name is in the player's Q spell name (ApheliosInfernumQ: Infernum).

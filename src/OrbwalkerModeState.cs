@@ -15,9 +15,9 @@ internal abstract class OrbwalkerModeState
 
     public static Spell SecondaryWSpell;
 
-    public static Spell ExtendedWSpell;
+    public static Spell WSpell;
 
-    public static Spell SecondaryESpell;
+    public static Spell RSpell;
 
     public static Menu ComboMenu;
 

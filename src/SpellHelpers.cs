@@ -199,9 +199,9 @@ internal static class SpellHelpers
     internal static double CalculateComboDamage(AIHeroClient target)
     {
         var edamage = OrbwalkerModeState.QSpell.GetDamage(target) + OrbwalkerModeState.LocalPlayer.GetAutoAttackDamage(target, true) + CalculateQDamage(target, false);
-        if (OrbwalkerModeState.SecondaryESpell.IsReady())
+        if (OrbwalkerModeState.RSpell.IsReady())
         {
-            edamage += OrbwalkerModeState.SecondaryESpell.GetDamage(target);
+            edamage += OrbwalkerModeState.RSpell.GetDamage(target);
         }
 
         return edamage;

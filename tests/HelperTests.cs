@@ -17,7 +17,7 @@ public class HelperTests
         OrbwalkerModeState.ExtendedQSpell = new Spell(SpellSlot.Q, 1000f);
         OrbwalkerModeState.ExtendedQSpell.SetSkillshot(0.25f, 90f, 1500f, false, SpellType.Line);
         OrbwalkerModeState.ESpell = new Spell(SpellSlot.E, 475f);
-        OrbwalkerModeState.SecondaryESpell = new Spell(SpellSlot.E, 475f);
+        OrbwalkerModeState.RSpell = new Spell(SpellSlot.R, 475f);
         OrbwalkerModeState.SecondaryWSpell = new Spell(SpellSlot.W, 600f);
         OrbwalkerModeState.ComboMenu = new Menu("Combo", "Combo");
         OrbwalkerModeState.ComboMenu.Add(new MenuBool("EQMode", "EQ mode", false));
@@ -64,8 +64,8 @@ public class HelperTests
         var ahri = (AIHeroClient)Host.Find("Ahri");
         ahri.Armor = 50;
 
-        // Q 50 + attack 60 * 100 / 150 + E 80 * 1.25 for one dash stack + the second E 80.
-        Assert.Equal(270, SpellHelpers.CalculateComboDamage(ahri), 3);
+        // Q 50 + attack 60 * 100 / 150 + E 80 * 1.25 for one dash stack + R 100.
+        Assert.Equal(290, SpellHelpers.CalculateComboDamage(ahri), 3);
         Assert.Equal("Minion1", SpellHelpers.FindUnitNearTarget(ahri, 200f).Name);
         Assert.True(SpellHelpers.IsKnockedUp((AIHeroClient)Host.Find("Annie"), false));
         Assert.False(SpellHelpers.IsKnockedUp(ahri, false));
