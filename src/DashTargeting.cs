@@ -11,7 +11,7 @@ internal static class DashTargeting
 {
     public static Vector3 SavedTargetPosition;
 
-    public static int ScanIndex;
+    public static int LastDashTick;
 
     /// <summary>
     /// The valid enemy lane minions within a dash's reach.

@@ -33,7 +33,7 @@ internal static class SpellHelpers
 
         var extraWindUp = 1f - minWindUp / maxWindUp;
 
-        var result =
+        return
             (float)
                 Math.Round(
                     (decimal)Math.Max(
@@ -41,8 +41,6 @@ internal static class SpellHelpers
                         minWindUp),
                     3,
                     MidpointRounding.AwayFromZero);
-
-        return result;
     }
 
     /// <summary>
@@ -55,7 +53,7 @@ internal static class SpellHelpers
 
     internal static bool CanActNow()
     {
-        return Variables.GameTimeTickCount - DashTargeting.ScanIndex <= 100 + Game.Ping || OrbwalkerModeState.LocalPlayer.IsDashing() || DashTargeting.SavedTargetPosition.IsValid();
+        return Variables.GameTimeTickCount - DashTargeting.LastDashTick <= 100 + Game.Ping || OrbwalkerModeState.LocalPlayer.IsDashing() || DashTargeting.SavedTargetPosition.IsValid();
     }
 
     /// <summary>
@@ -156,9 +154,7 @@ internal static class SpellHelpers
         {
             if (target.IsValidTarget())
             {
-                var position = target.Position;
-
-                OrbwalkerModeState.SecondaryWSpell.Cast(position);
+                OrbwalkerModeState.SecondaryWSpell.Cast(target.Position);
                 return;
             }
         }
@@ -176,7 +172,7 @@ internal static class SpellHelpers
         OrbwalkerModeState.SecondaryWSpell.Cast(Game.CursorPos);
     }
 
-    internal static double CalculateQDamage(AIBaseClient target, bool hasRBuff)
+    internal static double CalculateEDamage(AIBaseClient target, bool hasRBuff)
     {
         if (target == null || !target.IsValidTarget())
         {
@@ -198,39 +194,38 @@ internal static class SpellHelpers
 
     internal static double CalculateComboDamage(AIHeroClient target)
     {
-        var edamage = OrbwalkerModeState.QSpell.GetDamage(target) + OrbwalkerModeState.LocalPlayer.GetAutoAttackDamage(target, true) + CalculateQDamage(target, false);
+        var damage = OrbwalkerModeState.QSpell.GetDamage(target) + OrbwalkerModeState.LocalPlayer.GetAutoAttackDamage(target, true) + CalculateEDamage(target, false);
         if (OrbwalkerModeState.RSpell.IsReady())
         {
-            edamage += OrbwalkerModeState.RSpell.GetDamage(target);
+            damage += OrbwalkerModeState.RSpell.GetDamage(target);
         }
 
-        return edamage;
+        return damage;
     }
 
-    internal static AIBaseClient FindUnitNearTarget(AIBaseClient endObj, float range)
+    internal static AIBaseClient FindUnitNearTarget(AIBaseClient target, float range)
     {
-        var tar = endObj;
-        if (tar == null || !tar.IsValidTarget())
+        if (target == null || !target.IsValidTarget())
         {
             return null;
         }
 
-        foreach (var targetshadow in
+        foreach (var minion in
             DashTargeting.NearbyMinions.Where(x => x.IsValidTarget(475 + x.BoundingRadius) && !x.HasBuff("YasuoE")))
         {
-            if (DashTargeting.GetDashEndPoint(targetshadow).Distance(tar) <= range)
+            if (DashTargeting.GetDashEndPoint(minion).Distance(target) <= range)
             {
-                return targetshadow;
+                return minion;
             }
         }
 
-        foreach (var target in
+        foreach (var enemy in
             GameObjects.EnemyHeroes.Where(
-                x => x.IsValidTarget(475f + x.BoundingRadius) && !x.Compare(tar) && !x.HasBuff("YasuoE")))
+                x => x.IsValidTarget(475f + x.BoundingRadius) && !x.Compare(target) && !x.HasBuff("YasuoE")))
         {
-            if (DashTargeting.GetDashEndPoint(target).Distance(tar) <= range)
+            if (DashTargeting.GetDashEndPoint(enemy).Distance(target) <= range)
             {
-                return target;
+                return enemy;
             }
         }
 
