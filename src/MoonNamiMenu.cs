@@ -58,8 +58,7 @@ internal static class MoonNamiMenu
 					Menu menu = new Menu(enemyHero.CharacterName, enemyHero.CharacterName);
 					menu.Add(new MenuBool("Enabled", "Enable"));
 					menu.Add(new MenuList("Mode", "^ Mode: ", new string[2] { "Always", "Killable" }, 1));
-					Menu text = menu;
-					rTargetsMenu.Add(text);
+					rTargetsMenu.Add(menu);
 				}
 			}
 			root.Add(comboRoot);
@@ -67,7 +66,7 @@ internal static class MoonNamiMenu
 
 		public static int GetRTargetMode(AIHeroClient target)
 		{
-			if (!(target == null) && target.IsValid)
+			if (target != null && target.IsValid)
 			{
 				if (rTargetsMenu?[target.CharacterName] == null)
 				{
@@ -184,8 +183,7 @@ internal static class MoonNamiMenu
 					Menu menu = new Menu(allyHero.CharacterName, allyHero.CharacterName);
 					menu.Add(new MenuBool("Enabled", "Enable"));
 					menu.Add(new MenuSlider("HealthPercent", "^ When target health ratio <= x%", 60));
-					Menu text = menu;
-					wHealRoot.Add(text);
+					wHealRoot.Add(menu);
 				}
 			}
 			root.Add(wHealRoot);
@@ -193,7 +191,7 @@ internal static class MoonNamiMenu
 
 		public static int GetHealthPercent(AIHeroClient target)
 		{
-			if (!(target == null) && target.IsValid && wHealRoot != null)
+			if (target != null && target.IsValid && wHealRoot != null)
 			{
 				if (wHealRoot[target.CharacterName] == null)
 				{

@@ -45,28 +45,28 @@ internal static class WukongMenuBuilder
         {
             var submenu = new Menu("FarmClear", "Farm clear settings");
             {
-                var submenu2 = new Menu("LaneClear", "Lane clear settings");
+                var laneClearMenu = new Menu("LaneClear", "Lane clear settings");
                 LaneClearQ = new MenuBool("LaneClearQ", "Use Q");
                 LaneClearE = new MenuBool("LaneClearE", "Use E");
                 // Lane clear is skipped below 30% mana by default. A value of 0 lets it run at any
                 // mana.
                 LaneClearMana = new MenuSlider("LaneClearMana", "Own mana ratio >= x%", 30, 0, 100);
-                submenu2.Add(LaneClearQ);
-                submenu2.Add(LaneClearE);
-                submenu2.Add(LaneClearMana);
+                laneClearMenu.Add(LaneClearQ);
+                laneClearMenu.Add(LaneClearE);
+                laneClearMenu.Add(LaneClearMana);
 
-                var submenu3 = new Menu("JungleClear", "Jungle clear settings");
+                var jungleClearMenu = new Menu("JungleClear", "Jungle clear settings");
                 JungleClearQ = new MenuBool("JungleClearQ", "Use Q");
                 JungleClearE = new MenuBool("JungleClearE", "Use E");
                 // The jungle default is much lower than the lane default, so jungle clearing goes
                 // on down to 5% mana.
                 JungleClearMana = new MenuSlider("JungleClearMana", "Own mana ratio >= x%", 5, 0, 100);
-                submenu3.Add(JungleClearQ);
-                submenu3.Add(JungleClearE);
-                submenu3.Add(JungleClearMana);
+                jungleClearMenu.Add(JungleClearQ);
+                jungleClearMenu.Add(JungleClearE);
+                jungleClearMenu.Add(JungleClearMana);
 
-                submenu.Add(submenu2);
-                submenu.Add(submenu3);
+                submenu.Add(laneClearMenu);
+                submenu.Add(jungleClearMenu);
             }
             // Attaches the shared farm toggle to the farm clear submenu, after the lane and jungle
             // submenus.
