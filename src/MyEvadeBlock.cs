@@ -47,12 +47,12 @@ namespace MasterChampion.MyEvadeBlock
     public class EvadeSpellSettings
     {
         public EvadeCastType castType;
-        public string spellDisplayName;
+        public string championName;
         public bool requireNameMatch;
         public float detectionRadius;
         public EvadeSpellType spellKind;
         public string menuKey;
-        public string scriptName;
+        public string displayName;
         public SpellSlot slot;
     }
 }

@@ -24,7 +24,7 @@ internal static class SpellBlocker
             .Where(s => GameObjects.EnemyHeroes.Any(h => h.CharacterName == s.ChampionName))
             .Select(s => (s, submenu.Add(new MenuBool(s.SpellName, "Block " + s.ChampionName + " " + s.MissileName, enabled))))
             .ToList();
-        evadeSpell = EvadeSpellDatabase4.BuildEvadeSpells().FirstOrDefault(s => s.spellDisplayName == GameObjects.Player.CharacterName);
+        evadeSpell = EvadeSpellDatabase.BuildEvadeSpells().FirstOrDefault(s => s.championName == GameObjects.Player.CharacterName);
         AIBaseClient.OnProcessSpellCast += OnProcessSpellCast;
     }
 

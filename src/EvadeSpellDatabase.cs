@@ -2,7 +2,7 @@ using EnsoulSharp;
 using MasterChampion.MyEvadeBlock;
 using System.Collections.Generic;
 
-static class EvadeSpellDatabase4
+static class EvadeSpellDatabase
 {
     public static List<EvadeSpellSettings> BuildEvadeSpells()
     {
@@ -11,12 +11,12 @@ static class EvadeSpellDatabase4
             new EvadeSpellSettings
             {
                 castType = EvadeCastType.TargetPosition,
-                spellDisplayName = "Pantheon",
+                championName = "Pantheon",
                 requireNameMatch = true,
                 detectionRadius = 50f,
                 spellKind = EvadeSpellType.Invulnerability,
                 menuKey = "PantheonE",
-                scriptName = "潘森 E",
+                displayName = "潘森 E",
                 slot = SpellSlot.E
             }
         };
