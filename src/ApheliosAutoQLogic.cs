@@ -120,7 +120,7 @@ internal sealed partial class ApheliosAutoQLogic : OrbwalkerModeState
                 }
             }
         };
-        GapcloserEvents.Subscribe(new GapcloserEvents.GapcloserHandler((sender, args) =>
+        GapcloserEvents.Subscribe((sender, args) =>
         {
             if (LocalPlayer == null || LocalPlayer.IsDead || LocalPlayer.IsRecalling())
             {
@@ -143,7 +143,7 @@ internal sealed partial class ApheliosAutoQLogic : OrbwalkerModeState
             {
                 QSpell.Cast();
             }
-        }));
+        });
         Drawing.OnDraw += OnDraw;
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using EnsoulSharp;
 using EnsoulSharp.SDK;
 using EnsoulSharp.SDK.MenuUI;
-using SharpDX;
 
 internal static class MoonNamiMenu
 {
@@ -17,7 +16,7 @@ internal static class MoonNamiMenu
 		AntiGapcloserMenu.Initialize(menu);
 		MiscMenu.Initialize(menu);
 		DrawMenu.Initialize(menu);
-		PermaShow.AddPermashow(MiscMenu.manualRKey, string.Empty, default(Color?));
+		PermaShow.AddPermashow(MiscMenu.manualRKey);
 	}
 
 	public static class ComboMenu
